@@ -22,6 +22,7 @@ public class ConditionScrollView : MonoBehaviour
         sc = transform.GetComponent<UIScrollView>();
         sc.onDragFinished += DragFinished;
         sc.onMomentumMove += MomentumMove;
+        sc.onStoppedMoving += StoppedMoving;
 
     
         // The start position is read once in Start; call ResetStartPos after moving the panel so

@@ -1,0 +1,7 @@
+namespace Bow.Audio
+{
+    public enum AudioName
+    {
+        Login,
+    }
+}

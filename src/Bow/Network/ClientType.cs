@@ -1,0 +1,7 @@
+namespace Bow.Network
+{
+    public enum ClientType
+    {
+        Main = 1,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Bow.UI
+{
+    public enum LoadState
+    {
+        UnLive,
+        Connecting,
+        Loading,
+    }
+}
