@@ -15,6 +15,15 @@ public class StartTests
         Assert.Contains("Cancelbtn\n        Label \"Cancel\"\n      Confirmbtn\n        Label \"Confirm\"", screen);
     }
 
+    [Fact]
+    public void ReopeningTheScreenLetsTheLoginMusicGoOn()
+    {
+        Game.Loading();
+        Game.Log.Clear();
+        Game.Loading();
+        Assert.Empty(Game.Log);
+    }
+
     [Theory]
     [InlineData("com.bow.ruler.android", "LogoER")]
     [InlineData("com.bow.loe.iran.android", "LogoGaa")]
