@@ -46,9 +46,16 @@ public class AlertTests
         Assert.True(Game.Child(ui, "GameMask").activeInHierarchy);
         alert.Hide();
         Assert.False(ui.activeSelf);
+        alert.SetData("Update", "New version", "Shop", AlertType.GoToShopUpdateAPP);
         alert.Show();
         Assert.Same(ui, alert.uiView.UI);
         Assert.True(ui.activeInHierarchy);
+        Assert.Equal("Update", Game.Text(ui, "TitleTxt"));
+        Assert.Equal("New version", Game.Text(ui, "DescTxt"));
+        Assert.Equal("Shop", Game.Text(ui, "BtnLabel"));
+        Game.Log.Clear();
+        Game.Click(ui, "ConfirmBtn");
+        Assert.Equal(new[] { "Android: com.unity3d.player.UnityPlayer.currentActivity.launchAppDetail()" }, Game.Log);
     }
 
     [Fact]

@@ -24,8 +24,17 @@ namespace Bow.UI
         }
 
         /// <summary>
-        /// Call before Show: the model is only copied into the view when the view is loaded, so
-        /// later changes are not shown.
+        /// The model is copied into the view on every Show, so an alert shown again after Hide
+        /// shows its new data and acts on its new type.
+        /// </summary>
+        public override void Show()
+        {
+            base.Show();
+            view.SetView(model);
+        }
+
+        /// <summary>
+        /// Call before Show: the model is copied into the view when the alert is shown.
         /// </summary>
         internal void SetData(string title, string desc, string btnText, AlertType type)
         {
