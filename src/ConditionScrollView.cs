@@ -44,7 +44,6 @@ public class ConditionScrollView : MonoBehaviour
 
     private void StoppedMoving()
     {
-        float offsetX = offset.x + size.x;
         //设置回弹位置
         if (sc.movement == UIScrollView.Movement.Vertical)
         {

@@ -61,7 +61,7 @@ namespace Bow.UI
     {
         private UILabel m_confirmBtnLabel;
 
-        [UIWidgetAttribute("DescTxt")]
+        [UIWidget("DescTxt")]
         private UILabel m_descLabel;
 
         [UIWidget("NoErrorDescTxt")]

@@ -167,8 +167,7 @@ namespace Bow.UI
             IUIController controller = null;
             if (!_controllers.TryGetValue(type, out controller))
             {
-                T t = new T();
-                controller = t as IUIController;
+                controller = new T();
                 _controllers.Add(type, controller);
             }
             return (T)controller;

@@ -285,7 +285,7 @@ namespace Bow.UI
             // Stops the looping animation and tweens the bar to full over 0.5 seconds before the
             // tip is shown.
             m_bStopFlag = true;
-            Bow.UI.TweenProperty.BeginTween(m_Slider.gameObject, "UISlider", new object[] { "value", m_Slider.value, 1, 0.5f }); 
+            TweenProperty.BeginTween(m_Slider.gameObject, "UISlider", new object[] { "value", m_Slider.value, 1, 0.5f }); 
             if (!showTips)
             {
                 return;
@@ -352,7 +352,7 @@ namespace Bow.UI
         {
             while (!m_bStopFlag)
             {
-                Bow.UI.TweenProperty.BeginTween(m_Slider.gameObject, "UISlider", new object[] { "value",0, 1, 5 });
+                TweenProperty.BeginTween(m_Slider.gameObject, "UISlider", new object[] { "value",0, 1, 5 });
                 yield return new WaitForSeconds(5.1f);
             }
         }
@@ -397,7 +397,7 @@ namespace Bow.UI
                 m_Slider.value = 1;
                 // Completion forces the bar to full and the label to 100% without adding to the
                 // downloaded total.
-                m_filesCount.text = (string.Format("({0}%)",100));
+                m_filesCount.text = string.Format("({0}%)",100);
                 return;
             }
             // Downloaded size is summed across calls; with a total of 2048 and 512 received, the
@@ -421,13 +421,13 @@ namespace Bow.UI
             {
                 // num / sum divides a float by an int, so the result is fractional, e.g. 3 / 4
                 // gives 0.75.
-                m_Slider.value = (float)(num / sum);
+                m_Slider.value = num / sum;
             }
             else if (m_loadState == LoadState.Connecting)
             {
                 // In Connecting state progress tweens over 0.1 seconds from the current value
                 // instead of jumping.
-                m_tweenProperty = Bow.UI.TweenProperty.BeginTween(m_Slider.gameObject, "UISlider", new object[] { "value", m_Slider.value, (float)(num / sum),0.1f});
+                m_tweenProperty = TweenProperty.BeginTween(m_Slider.gameObject, "UISlider", new object[] { "value", m_Slider.value, num / sum,0.1f});
             }
         }
 
