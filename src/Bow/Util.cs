@@ -20,7 +20,7 @@ namespace Bow
             GC.Collect();
         }
 
-        public static class RefectionHelper
+        public static class ReflectionHelper
         {
             public delegate void MemberProcessor<T>(MemberInfo member, T attribute);
 

@@ -127,7 +127,7 @@ namespace Bow.UI
         private UILabel m_UIIran;
         private UILabel m_UIArab;
 
-        private UILabel m_pointTemp;
+        private UILabel m_pointLabel;
 
         private Task m_pointTask;
 
@@ -318,7 +318,7 @@ namespace Bow.UI
                 m_loadLabel.text = DataManager.Instance.GetLanguageByKey("Bow58");
                 m_filesCount.gameObject.SetActive(false);
                 m_progress.gameObject.SetActive(true);
-                m_pointTemp = m_progressPoint;
+                m_pointLabel = m_progressPoint;
             }
             else if (state == LoadState.Connecting)
             {
@@ -326,7 +326,7 @@ namespace Bow.UI
                 m_loadLabel.text = DataManager.Instance.GetLanguageByKey("Bow59");
                 m_filesCount.gameObject.SetActive(false);
                 m_progress.gameObject.SetActive(true);
-                m_pointTemp = m_progressPoint;
+                m_pointLabel = m_progressPoint;
                 m_Slider.value = 0f;
                 m_tweenProperty = TweenProperty.BeginTween(m_Slider.gameObject, "UISlider", new object[] { "value", m_Slider.value, 0.27f, 15 });
             }
@@ -336,7 +336,7 @@ namespace Bow.UI
                 m_loadLabel.text = DataManager.Instance.GetLanguageByKey("Bow60");
                 m_filesCount.gameObject.SetActive(true);
                 m_progress.gameObject.SetActive(false);
-                m_pointTemp = m_filesCountPoint;
+                m_pointLabel = m_filesCountPoint;
                 // In Loading state the bar loops from 0 to 1 every 5 seconds until m_bStopFlag is
                 // set.
                 m_roundPlayTask = new Task(PlayProgressAnim(), true);
@@ -378,7 +378,7 @@ namespace Bow.UI
                     m_point = string.Empty;
                 }
                 m_point += ".";
-                m_pointTemp.text = m_point;
+                m_pointLabel.text = m_point;
                 yield return null;
                 // The null yield adds one frame to the 0.8 second wait between dot steps.
                 yield return new WaitForSeconds(0.8f);

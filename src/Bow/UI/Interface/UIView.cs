@@ -111,9 +111,9 @@ namespace Bow.UI.Interface
         /// </summary>
         protected void LoadUIWidget()
         {
-            Bow.Util.RefectionHelper.MemberProcessor<UIWidgetAttribute> processor = delegate(System.Reflection.MemberInfo m, UIWidgetAttribute attr)
+            Bow.Util.ReflectionHelper.MemberProcessor<UIWidgetAttribute> processor = delegate(System.Reflection.MemberInfo m, UIWidgetAttribute attr)
             {
-                var filedInfo = m as System.Reflection.FieldInfo;
+                var fieldInfo = m as System.Reflection.FieldInfo;
                 var value = ObjectPoolManager.Instance.GetChildByName(ui, attr.WidgetName);
                 // A name not found in the prefab leaves the field null instead of failing, so
                 // views check optional widgets for null.
@@ -125,15 +125,15 @@ namespace Bow.UI.Interface
 
                 // GetChildByName returns an object whose type may not match the field; the
                 // matching component is then taken from it.
-                if (!filedInfo.FieldType.Equals(value.GetType()))
+                if (!fieldInfo.FieldType.Equals(value.GetType()))
                 {
                     GameObject go = value as GameObject;
-                    value = go.GetComponent(filedInfo.FieldType);
+                    value = go.GetComponent(fieldInfo.FieldType);
                 }
 
-                filedInfo.SetValue(this, value);
+                fieldInfo.SetValue(this, value);
             };
-            Bow.Util.RefectionHelper.ProcessInstanceFieldWithCustomAttribute(this, processor);
+            Bow.Util.ReflectionHelper.ProcessInstanceFieldWithCustomAttribute(this, processor);
         }
     }
 }
